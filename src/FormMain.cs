@@ -57,6 +57,7 @@ namespace Soccer
         private ToolStripMenuItem addedTimeOnMenuItem;
         private ToolStripMenuItem helpToolStripMenuItem;
         private ToolStripMenuItem showLogsMenuItem;
+        private ToolStripMenuItem clearLogsMenuItem;
         private ToolStripSeparator toolStripSeparator2;
         private ToolStripMenuItem contactMenuItem;
         private ToolStripMenuItem reportBugMenuItem;
@@ -127,6 +128,7 @@ namespace Soccer
             this.addedTimeOnMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.showLogsMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.clearLogsMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.reportBugMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.contactMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -670,6 +672,7 @@ namespace Soccer
             // 
             this.helpToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.showLogsMenuItem,
+            this.clearLogsMenuItem,
             this.reportBugMenuItem,
             this.toolStripSeparator2,
             this.contactMenuItem,
@@ -685,6 +688,13 @@ namespace Soccer
             this.showLogsMenuItem.Size = new System.Drawing.Size(204, 22);
             this.showLogsMenuItem.Text = "Show Current Logs...";
             this.showLogsMenuItem.Click += new System.EventHandler(this.showLogsMenuItem_Click);
+            // 
+            // clearLogsMenuItem
+            // 
+            this.clearLogsMenuItem.Name = "clearLogsMenuItem";
+            this.clearLogsMenuItem.Size = new System.Drawing.Size(204, 22);
+            this.clearLogsMenuItem.Text = "Clear Current Logs";
+            this.clearLogsMenuItem.Click += new System.EventHandler(this.clearLogsMenuItem_Click);
             // 
             // reportBugMenuItem
             // 

@@ -334,11 +334,13 @@ namespace Soccer
                 if (m_scene.GetSceneDirectorByName(BUG_ON, out m_sdBugOn))
                 {
                     m_sdBugOn.AutoStop = true;
+                    m_sdBugOn.OnStateChange += OnSceneDirectorStateForBugOn;
                 }
 
                 if (m_scene.GetSceneDirectorByName(BUG_OFF, out m_sdBugOff))
                 {
                     m_sdBugOff.AutoStop = true;
+                    m_sdBugOff.OnStateChange += OnSceneDirectorStateForBugOff;
                 }
 
                 if (m_scene.GetSceneDirectorByName(ET_ON, out m_sdEtOn))
@@ -497,6 +499,35 @@ namespace Soccer
             }
         }
 
+        public void BugOn()
+        {
+            try
+            {
+                // The teams and flags stored while off air are sent before the bug animates in.
+                SetTag(VTEAM, vteam);
+                SetTag(HTEAM, hteam);
+                SetFlags();
+
+                // The Main group is moved from its start by the output adjustments.
+                xpBaseObject mainGroup = null;
+                if (m_scene.GetObjectByName(MainGroup, out mainGroup))
+                {
+                    mainGroup.Position.x = m_x + Globals.HAdjust;
+                    mainGroup.Position.y = m_y + Globals.VAdjust;
+                }
+
+                m_scene.SetOnline(Globals.Channel, Globals.Layer);
+
+                // The bug-on handler marks the bug on and replays what changed off air.
+                m_sdBugOn.Position = 0;
+                m_sdBugOn.Play(false);
+            }
+            catch (Exception ex)
+            {
+                ErrorLog.Log(ErrorLogType.Exception, "BugOn failed. Reason: " + ex.Message);
+            }
+        }
+
         public void BugOff()
         {
             // Does nothing unless the bug is on air.
@@ -576,6 +607,24 @@ namespace Soccer
                     m_sdSponsorOn.Position = 0;
                     m_sdSponsorOn.Play(false);
                 }
+            }
+        }
+
+        private void SetTag(string tag, int value)
+        {
+            SetTag(tag, value.ToString());
+        }
+
+        /// <summary>
+        /// Sets the text of the scene's text object named tag. With no scene loaded (InitXPR
+        /// failed) there is nothing to set.
+        /// </summary>
+        private void SetTag(string tag, string value)
+        {
+            xpBaseObject tagObject;
+            if (m_scene != null && m_scene.GetObjectByName(tag, out tagObject))
+            {
+                ((xpTextObject)tagObject).Text = value;
             }
         }
 
