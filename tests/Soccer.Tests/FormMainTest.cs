@@ -20,13 +20,13 @@ namespace Soccer.Tests
         protected static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\');
         protected static readonly string DataPath = BLSoft.Utilities.BaseCommonAppPath();
         protected static readonly string IniPath = DataPath + "/settings.ini";
-        private readonly StringWriter m_output = new StringWriter();
+        protected readonly StringWriter Output = new StringWriter();
         private readonly TextWriter m_console = Console.Out;
         protected FormMain Main;
 
         protected FormMainTest()
         {
-            Console.SetOut(m_output);
+            Console.SetOut(Output);
             File.Delete(IniPath);
             // The program's folders hang off its start-up path, which here is the test host's.
             Globals.LeaguesDir = Bin + @"\Leagues";
@@ -82,8 +82,8 @@ namespace Soccer.Tests
         /// </summary>
         protected List<string> Said()
         {
-            string text = m_output.ToString();
-            m_output.GetStringBuilder().Clear();
+            string text = Output.ToString();
+            Output.GetStringBuilder().Clear();
             return text.Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries)
                 .Where(l => l.StartsWith("XPression: ")).Select(l => l.Substring(11)).ToList();
         }

@@ -30,6 +30,7 @@ namespace Soccer.Tests
 
             Assert.True(told);
             Assert.True(Main.IsDisposed);
+            Assert.DoesNotContain("Exception", Output.ToString());
         }
 
         [Fact]
