@@ -199,8 +199,11 @@ namespace XPression
 
     public class xpBaseObject
     {
+        internal readonly string Name;
+
         internal xpBaseObject(string name, float x, float y)
         {
+            Name = name;
             Position = new xpVector(name, x, y);
         }
 
@@ -235,19 +238,17 @@ namespace XPression
 
     public class xpTextObject : xpBaseObject
     {
-        private readonly string m_name;
         private string m_text;
 
         internal xpTextObject(string name, string text) : base(name, 0, 0)
         {
-            m_name = name;
             m_text = text;
         }
 
         public string Text
         {
             get { return m_text; }
-            set { m_text = value; xpEngineClass.Show("{0} = {1}", m_name, value); }
+            set { m_text = value; xpEngineClass.Show("{0} = {1}", Name, value); }
         }
     }
 

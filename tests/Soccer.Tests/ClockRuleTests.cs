@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Windows.Forms;
 using Xunit;
 
 namespace Soccer.Tests
@@ -53,9 +54,9 @@ namespace Soccer.Tests
         public void ChangesMadeOffAirAreReplayedAtBugOn()
         {
             Open();
-            Find<System.Windows.Forms.CheckBox>("checkBoxExtraTime").Checked = true;
+            Find<CheckBox>("checkBoxExtraTime").Checked = true;
             Click("buttonAddedTime");
-            Find<System.Windows.Forms.ComboBox>("comboBoxSponsors").SelectedItem = "Sponsor.png";
+            Find<ComboBox>("comboBoxSponsors").SelectedItem = "Sponsor.png";
             Globals.xpr.firstHalf = false;
             Globals.xpr.clockStopped = false;
             Globals.xpr.clock = "121:00";
