@@ -162,7 +162,8 @@ namespace BLSoft
 
         public static void ShowCurrentLog()
         {
-            string text = File.Exists(CurrentLogPath) ? File.ReadAllText(CurrentLogPath) : string.Empty;
+            string path = CurrentLogPath;
+            string text = File.Exists(path) ? File.ReadAllText(path) : string.Empty;
             MessageBox.Show(text.Length > 0 ? text : "The current log is empty.", "Current Log");
         }
 
