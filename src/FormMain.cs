@@ -882,13 +882,12 @@ namespace Soccer
                     {
                         string[] tokens = line.Split('|');
                         // Each valid line is "display name|value". Lines without exactly one '|'
-                        // are skipped. Encoding.Default is the system ANSI code page.
-                        if (tokens.Length == 2)
+                        // are skipped, and so is a repeated display name: the first one stands.
+                        // Encoding.Default is the system ANSI code page.
+                        if (tokens.Length == 2 && !m_teamMap.ContainsKey(tokens[0]))
                         {
                             comboBoxVTeam.Items.Add(tokens[0]);
                             comboBoxHTeam.Items.Add(tokens[0]);
-                            // A repeated display name makes Add throw. The catch below logs it,
-                            // and the remaining lines are not loaded.
                             m_teamMap.Add(tokens[0], tokens[1]);
                         }
                     }
@@ -930,7 +929,8 @@ namespace Soccer
 
         private void aboutMenuItem_Click(object sender, EventArgs e)
         {
-            (new FormAbout()).ShowDialog();
+            using (FormAbout fa = new FormAbout())
+                fa.ShowDialog();
         }
 
         private void reportBugMenuItem_Click(object sender, EventArgs e)
@@ -975,10 +975,10 @@ namespace Soccer
         private void comboBoxSponsors_SelectedIndexChanged(object sender, EventArgs e)
         {
             Globals.xpr.sponsor = comboBoxSponsors.Text;
-            if (checkBoxSponsorTimer.Checked)
+            if (checkBoxSponsorTimer.Checked && bugOnMenuItem.Checked)
             {
                 // Stop then Start restarts the countdown, so each newly chosen sponsor gets the
-                // full interval.
+                // full interval on air; off air BugOn starts it.
                 timerSponsor.Stop();
                 timerSponsor.Start();
             }
@@ -993,6 +993,7 @@ namespace Soccer
             {
                 Globals.WritePreferences();
             }
+            fp.Dispose();
         }
 
         private void upDownSeconds_ValueChanged(object sender, EventArgs e)
@@ -1267,7 +1268,7 @@ namespace Soccer
             // The box holds seconds and Interval takes milliseconds. The default 8 gives 8000, and
             // the minimum 3 gives 3000.
             timerSponsor.Interval = (int)upDownSponsorTimeout.Value * 1000;
-            if (checkBoxSponsorTimer.Checked)
+            if (checkBoxSponsorTimer.Checked && bugOnMenuItem.Checked)
                 timerSponsor.Start();
         }
 
@@ -1286,7 +1287,8 @@ namespace Soccer
             if (checkBoxSponsorTimer.Checked)
             {
                 timerSponsor.Interval = (int)upDownSponsorTimeout.Value * 1000;
-                timerSponsor.Start();
+                if (bugOnMenuItem.Checked)
+                    timerSponsor.Start();
             }
             else
             {
@@ -1342,6 +1344,7 @@ namespace Soccer
             {
                 ReadTeams();
             }
+            fle.Dispose();
         }
     }
 }

@@ -146,5 +146,24 @@ namespace Soccer.Tests
             Assert.Equal(0, sponsors.SelectedIndex);
             Assert.Contains("^sponsorOff played from 0", Said());
         }
+
+        [Fact]
+        public void SponsorTimerWaitsForTheBugToGoOn()
+        {
+            Globals.SponsorsDir = TempDir();
+            File.WriteAllText(Globals.SponsorsDir + "/Acme.png", "");
+            Open();
+            ComboBox sponsors = Find<ComboBox>("comboBoxSponsors");
+            Find<NumericUpDown>("upDownSponsorTimeout").Value = 3;
+            Find<CheckBox>("checkBoxSponsorTimer").Checked = true;
+            sponsors.SelectedItem = "Acme.png";
+            Pump(3400);
+            Assert.Equal("Acme.png", sponsors.SelectedItem);
+
+            Click("buttonBugOn");
+            Assert.Contains("^sponsorOn played from 0", Said());
+            Pump(3400);
+            Assert.Equal(0, sponsors.SelectedIndex);
+        }
     }
 }
