@@ -62,7 +62,7 @@ namespace Soccer
         private ToolStripMenuItem contactMenuItem;
         private ToolStripMenuItem reportBugMenuItem;
         private ToolStripMenuItem aboutMenuItem;
-        private ToolStripMenuItem openSponsorsDirectoryToolStripMenuItem1;
+        private ToolStripMenuItem openSponsorsDirectoryToolStripMenuItem;
         private ToolStripSeparator toolStripSeparator3;
         private ToolStripMenuItem openFlagsDirectoryToolStripMenuItem;
         private ToolStripMenuItem leagueEditorToolStripMenuItem;
@@ -118,7 +118,7 @@ namespace Soccer
             this.menuStrip = new System.Windows.Forms.MenuStrip();
             this.fileMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.openFlagsDirectoryToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.openSponsorsDirectoryToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.openSponsorsDirectoryToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.preferencesMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.exitMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -594,7 +594,7 @@ namespace Soccer
             // 
             this.fileMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.openFlagsDirectoryToolStripMenuItem,
-            this.openSponsorsDirectoryToolStripMenuItem1,
+            this.openSponsorsDirectoryToolStripMenuItem,
             this.leagueEditorToolStripMenuItem,
             this.preferencesMenuItem,
             this.toolStripSeparator1,
@@ -610,12 +610,12 @@ namespace Soccer
             this.openFlagsDirectoryToolStripMenuItem.Text = "Open Flags Directory...";
             this.openFlagsDirectoryToolStripMenuItem.Click += new System.EventHandler(this.openFlagsDirectoryToolStripMenuItem_Click);
             // 
-            // openSponsorsDirectoryToolStripMenuItem1
+            // openSponsorsDirectoryToolStripMenuItem
             // 
-            this.openSponsorsDirectoryToolStripMenuItem1.Name = "openSponsorsDirectoryToolStripMenuItem1";
-            this.openSponsorsDirectoryToolStripMenuItem1.Size = new System.Drawing.Size(214, 22);
-            this.openSponsorsDirectoryToolStripMenuItem1.Text = "Open Sponsors Directory...";
-            this.openSponsorsDirectoryToolStripMenuItem1.Click += new System.EventHandler(this.openSponsorsDirectoryToolStripMenuItem1_Click);
+            this.openSponsorsDirectoryToolStripMenuItem.Name = "openSponsorsDirectoryToolStripMenuItem";
+            this.openSponsorsDirectoryToolStripMenuItem.Size = new System.Drawing.Size(214, 22);
+            this.openSponsorsDirectoryToolStripMenuItem.Text = "Open Sponsors Directory...";
+            this.openSponsorsDirectoryToolStripMenuItem.Click += new System.EventHandler(this.openSponsorsDirectoryToolStripMenuItem_Click);
             // 
             // preferencesMenuItem
             // 
@@ -1323,7 +1323,7 @@ namespace Soccer
             return true;
         }
 
-        private void openSponsorsDirectoryToolStripMenuItem1_Click(object sender, EventArgs e)
+        private void openSponsorsDirectoryToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // The path is quoted so folders with spaces open correctly.
             Process.Start("explorer.exe", string.Format("/open, \"{0}\"", Globals.SponsorsDir));

@@ -64,7 +64,7 @@ namespace Soccer.Tests
             Open();
 
             Click("openFlagsDirectoryToolStripMenuItem");
-            Click("openSponsorsDirectoryToolStripMenuItem1");
+            Click("openSponsorsDirectoryToolStripMenuItem");
             for (int i = 0; i < 50 && (!File.Exists(bin + "/opened") || File.ReadAllLines(bin + "/opened").Length < 2); i++)
                 Pump(100);
 
