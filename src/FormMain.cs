@@ -67,7 +67,7 @@ namespace Soccer
         private ToolStripMenuItem openFlagsDirectoryToolStripMenuItem;
         private ToolStripMenuItem leagueEditorToolStripMenuItem;
         private bool m_ignoreEvents;
-        private DateTime m_time1;
+        private DateTime m_clockStart;
         private int m_prevSecond;
 
         protected override void Dispose(bool disposing)
@@ -1120,7 +1120,7 @@ namespace Soccer
                 // Elapsed time is measured afresh from each start, so time spent stopped is never
                 // counted.
                 m_prevSecond = 0;
-                m_time1 = DateTime.Now;
+                m_clockStart = DateTime.Now;
 
                 int minutes = (int)upDownMinutes.Value;
 
@@ -1128,11 +1128,11 @@ namespace Soccer
                 // gives firstHalf false. With extra time, 90 gives true and 105 gives false.
                 if (checkBoxExtraTime.Checked)
                 {
-                    Globals.xpr.firstHalf = (minutes < 105) ? true : false;
+                    Globals.xpr.firstHalf = minutes < 105;
                 }
                 else
                 {
-                    Globals.xpr.firstHalf = (minutes < 45) ? true : false;
+                    Globals.xpr.firstHalf = minutes < 45;
                 }
 
                 buttonStartClock.BackColor = Color.LightCoral;
@@ -1167,15 +1167,14 @@ namespace Soccer
 
         private void timerClock_Tick(object sender, EventArgs e)
         {
-            DateTime time2 = DateTime.Now;
-            TimeSpan span = (time2 - m_time1);
+            TimeSpan span = DateTime.Now - m_clockStart;
             int secondsToMove = (int)span.TotalSeconds;
             if (secondsToMove != m_prevSecond)
             {
-                // Each tick advances the seconds box once per whole second elapsed since m_time1
-                // that has not yet been applied, so a late tick catches up instead of losing time.
-                // For example, if a tick lands 2.4 s after start with m_prevSecond 0, the box
-                // steps twice and m_prevSecond becomes 2.
+                // Each tick advances the seconds box once per whole second elapsed since
+                // m_clockStart that has not yet been applied, so a late tick catches up instead of
+                // losing time. For example, if a tick lands 2.4 s after start with m_prevSecond 0,
+                // the box steps twice and m_prevSecond becomes 2.
                 while (secondsToMove != m_prevSecond)
                 {
                     --secondsToMove;
@@ -1191,8 +1190,8 @@ namespace Soccer
                     }
                 }
 
-                // Records the whole seconds already applied, counted from the same m_time1, so the
-                // next tick moves only the difference.
+                // Records the whole seconds already applied, counted from the same m_clockStart, so
+                // the next tick moves only the difference.
                 m_prevSecond = (int)span.TotalSeconds;
             }
         }
@@ -1244,8 +1243,7 @@ namespace Soccer
                 Globals.xpr.BugOff();
             }
 
-            bool state = !bugOnMenuItem.Checked;
-            comboBoxVTeam.Enabled = comboBoxHTeam.Enabled = state;
+            comboBoxVTeam.Enabled = comboBoxHTeam.Enabled = !bugOnMenuItem.Checked;
         }
 
         private void bugOnMenuItem_Click(object sender, EventArgs e)
