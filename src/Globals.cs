@@ -8,7 +8,7 @@ namespace Soccer
 
     public class Globals
     {
-        private static string iniFile = BLSoft.Utilities.BaseCommonAppPath() + @"\settings.ini";
+        private static string iniFilePath = BLSoft.Utilities.BaseCommonAppPath() + @"\settings.ini";
         public static List<string> LstClientIDs = new List<string>();
 
         public static string LeaguesDir = Application.StartupPath + @"\Leagues";
@@ -40,13 +40,13 @@ namespace Soccer
         {
             // On first run there is no settings file. The current field values are written as the
             // defaults and kept as they are.
-            if (!System.IO.File.Exists(Globals.iniFile))
+            if (!System.IO.File.Exists(iniFilePath))
             {
                 WritePreferences();
                 return;
             }
             
-            IniFile iniFile = new IniFile(Globals.iniFile);
+            IniFile iniFile = new IniFile(iniFilePath);
 
             // The current field value is passed as the default for each key.
             VTeam = iniFile.ReadValueSaveIfMissing("Soccer", "Visitor Team", VTeam);
@@ -63,7 +63,7 @@ namespace Soccer
         /// </summary>
         public static void WritePreferences()
         {
-            IniFile iniFile = new IniFile(Globals.iniFile);
+            IniFile iniFile = new IniFile(iniFilePath);
             
             iniFile.WriteValue("Soccer", "Visitor Team", VTeam);
             iniFile.WriteValue("Soccer", "Home Team", HTeam);
