@@ -177,7 +177,7 @@ namespace Soccer
                 if (!m_sponsor.Equals(value))
                 {
                     m_sponsor = value;
-                    if (value != Soccer.Globals.NoSponsor)
+                    if (value != Globals.NoSponsor)
                     {
                         SetSponsor();
                     }
@@ -450,7 +450,7 @@ namespace Soccer
                                 m_sdAddedTimeMinutesOn.Play(false);
                             }
 
-                            if (!(sponsor.Equals(Soccer.Globals.NoSponsor)))
+                            if (!(sponsor.Equals(Globals.NoSponsor)))
                             {
                                 UpdateSponsor();
                             }
@@ -485,7 +485,7 @@ namespace Soccer
                                 m_sdEtOn.Play(false);
                             }
 
-                            if (!(sponsor.Equals(Soccer.Globals.NoSponsor)))
+                            if (!(sponsor.Equals(Globals.NoSponsor)))
                             {
                                 UpdateSponsor();
                             }
@@ -550,7 +550,7 @@ namespace Soccer
                     m_sdAddedTimeMinutesOff.Play(false);
                 }
 
-                if (!(sponsor.Equals(Soccer.Globals.NoSponsor)))
+                if (!(sponsor.Equals(Globals.NoSponsor)))
                 {
                     //Only Play Off
                     m_sdSponsorOff.Position = 0;
@@ -595,7 +595,7 @@ namespace Soccer
             {
                 // With no sponsor the image animates off, otherwise on. Off air nothing plays, and
                 // the bug-on handler catches up later.
-                if (sponsor.Equals(Soccer.Globals.NoSponsor))
+                if (sponsor.Equals(Globals.NoSponsor))
                 {
                     //Play Off
                     m_sdSponsorOff.Position = 0;
@@ -697,7 +697,7 @@ namespace Soccer
             // split is worked out on the first update after the bug is marked on.
             if (!m_bugOn)
             {
-                SetTag(XPr.CLOCK, clock);
+                SetTag(CLOCK, clock);
                 return;
             }
 
@@ -761,7 +761,7 @@ namespace Soccer
                                 m_sdAddedTimeOff.Play(false);
 
                                 m_2clocksOn = false;
-                                SetTag(XPr.CLOCK, clock);
+                                SetTag(CLOCK, clock);
                             }
                         }
                         //Normal Time
@@ -779,7 +779,7 @@ namespace Soccer
                                 m_sdAddedTimeOff.Play(false);
 
                                 m_2clocksOn = false;
-                                SetTag(XPr.CLOCK, clock);
+                                SetTag(CLOCK, clock);
                             }
                         }
                     }
@@ -800,7 +800,7 @@ namespace Soccer
                                 m_sdAddedTimeOff.Play(false);
 
                                 m_2clocksOn = false;
-                                SetTag(XPr.CLOCK, clock);
+                                SetTag(CLOCK, clock);
                             }
                         }
                         //Normal Time
@@ -819,7 +819,7 @@ namespace Soccer
                                 m_sdAddedTimeOff.Play(false);
 
                                 m_2clocksOn = false;
-                                SetTag(XPr.CLOCK, clock);
+                                SetTag(CLOCK, clock);
                             }
                         }
                     }
@@ -847,7 +847,7 @@ namespace Soccer
                             }
                             else
                             {
-                                SetTag(XPr.CLOCK, clock);
+                                SetTag(CLOCK, clock);
                             }
                         }
                         //Normal Time
@@ -865,7 +865,7 @@ namespace Soccer
                             }
                             else
                             {
-                                SetTag(XPr.CLOCK, clock);
+                                SetTag(CLOCK, clock);
                             }
                         }
                     }
@@ -887,7 +887,7 @@ namespace Soccer
                             }
                             else
                             {
-                                SetTag(XPr.CLOCK, clock);
+                                SetTag(CLOCK, clock);
                             }
                         }
                         //Normal Time
@@ -905,7 +905,7 @@ namespace Soccer
                             }
                             else
                             {
-                                SetTag(XPr.CLOCK, clock);
+                                SetTag(CLOCK, clock);
                             }
                         }
                     }
